@@ -135,7 +135,8 @@ if (currentlevelIndex == 0)
 	public void LevelUnlocking(){
 		
 		if ((levelnum > (PlayerPrefs.GetInt ("unlockedlevel"))) && onceFlag) {
-			
+			PlayerPrefs.SetInt ("unlockedlevel", levelnum);
+			onceFlag = false;
 		}
 	}
 
