@@ -21,15 +21,15 @@ public static class Program {
 				field.SetValue (intro, new GameObject (field.Name));
 			return;
 		}
-		var level = Add<LevelManager> ("LevelManager");
-		level.loadingImge = new GameObject ("Loading");
-		Add<Image> ("Bar").transform.SetParent (level.loadingImge.transform);
-		level.levelKills = new[] { 5, 10, 15 };
-		level.toalnum = Add<Text> ("Kills");
-		level.levelButtons = level.levelButtons2 = new Button[1];
+		var manager = Add<LevelManager> ("LevelManager");
+		manager.loadingImge = new GameObject ("Loading");
+		Add<Image> ("Bar").transform.SetParent (manager.loadingImge.transform);
+		manager.levelKills = new[] { 5, 10, 15 };
+		manager.toalnum = Add<Text> ("Kills");
+		manager.levelButtons = manager.levelButtons2 = new Button[1];
 		if (scene == "Menu") {
-			level.levelButtons = Buttons (3, out level.locks);
-			level.levelButtons2 = Buttons (2, out level.locks2);
+			manager.levelButtons = Buttons (3, out manager.locks);
+			manager.levelButtons2 = Buttons (2, out manager.locks2);
 		}
 		var gui = Add<GuiManager> ("GuiManager");
 		gui.uiPanels = Objects ("Panel", 4);
