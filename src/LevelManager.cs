@@ -20,9 +20,8 @@ public class LevelManager : MonoBehaviour {
 	public static int levelnum;
 	public Text toalnum;
 	bool fill=false;
-	GameObject temp;
-	int temp_NO;
-	int temp_lvl_no;
+	GameObject loadingBar;
+	int menuChoice;
 
 	void Awake()
 	{
@@ -79,24 +78,24 @@ if (currentlevelIndex == 0)
 		if (fill) {
 			// At 0.9 per second the bar reaches full in about 1.1 seconds, before the 2-second
 			// delayed load.
-			temp.GetComponent<Image> ().fillAmount += 0.9f * (Time.deltaTime);
+			loadingBar.GetComponent<Image> ().fillAmount += 0.9f * (Time.deltaTime);
 		}
 	}
 	public void storeLevel()
 	{
-		// temp_NO is set beforehand by StartLevel, levelsMenu or levelsMenu2; any other value does
+		// menuChoice is set beforehand by StartLevel, levelsMenu or levelsMenu2; any other value does
 		// nothing.
-		if (temp_NO == 1) {
+		if (menuChoice == 1) {
 			loadingImge.SetActive (true);
 			fill = true;
-			temp = loadingImge.transform.GetChild (0).gameObject;
+			loadingBar = loadingImge.transform.GetChild (0).gameObject;
 			AdsManager.instance.RequestInterstitial ();
 			Invoke ("loadleveldelay", 2f);
 		}
-		else if (temp_NO == 2) {
+		else if (menuChoice == 2) {
 			GuiManager.instance.SetUiPanels (1);
 		}
-		else if (temp_NO == 3) {
+		else if (menuChoice == 3) {
 			GuiManager.instance.SetUiPanels(3);		
 		}
 	}
@@ -108,7 +107,7 @@ if (currentlevelIndex == 0)
 		levelnum = currentlevelNo;
 		loadingImge.SetActive (true);
 		fill = true;
-		temp = loadingImge.transform.GetChild (0).gameObject;
+		loadingBar = loadingImge.transform.GetChild (0).gameObject;
 		Invoke ("loadleveldelay1", 2f);
 		print (currentlevelNo);
 	}
@@ -119,17 +118,17 @@ if (currentlevelIndex == 0)
 		PlayerPrefs.SetInt ("SelectedMission",levelNo);
 		loadingImge.SetActive (true);
 		fill = true;
-		temp = loadingImge.transform.GetChild (0).gameObject;
+		loadingBar = loadingImge.transform.GetChild (0).gameObject;
 		Invoke ("loadleveldelay2", 2f);
 	}
 	public void levelsMenu(){
-		temp_NO = 2;
+		menuChoice = 2;
 	}
 	public void levelsMenu2(){
-		temp_NO = 3;
+		menuChoice = 3;
 	}
 	public void StartLevel(){
-		temp_NO = 1;
+		menuChoice = 1;
 	}
 
 	public void LevelUnlocking(){
