@@ -4,7 +4,6 @@ using UnityEngine;
 public class LaserBeam : MonoBehaviour 
 {
 
-	Vector2 mouse;
 	RaycastHit hit;
 	LineRenderer line;
 
@@ -25,10 +24,10 @@ public class LaserBeam : MonoBehaviour
 	{
 		// The endpoint's world position, shifted 30 down and 50 back, is passed as a screen point,
 		// so the ray depends on camera setup.
-		Vector3 direction = new Vector3(endPoint.transform.position.x, endPoint.transform.position.y-30, endPoint.transform.position.z-50);
-		Ray raycast= Camera.main.ScreenPointToRay(direction);
+		Vector3 screenPoint = new Vector3(endPoint.transform.position.x, endPoint.transform.position.y-30, endPoint.transform.position.z-50);
+		Ray ray= Camera.main.ScreenPointToRay(screenPoint);
 		// When nothing is hit within range, the line keeps its last enabled state and positions.
-		if(Physics.Raycast(raycast, out hit, range))
+		if(Physics.Raycast(ray, out hit, range))
 		{
 			line.enabled = true;
 			line.SetPosition (0, transform.position);
