@@ -105,8 +105,6 @@ namespace UnityEngine {
 		public static void SetInt (string key, int value) => ints [key] = value;
 	}
 
-	public struct Vector2 { }
-
 	public record struct Vector3 (float x, float y, float z) {
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 	}
